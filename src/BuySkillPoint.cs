@@ -37,7 +37,7 @@ public class BuySkillPoint : MonoBehaviour
     /// <summary>
     /// Buy always returns true; the actual result arrives only through OnAccept or OnDiscard.
     /// </summary>
-    public bool Buy(int skillPoint, GTADialogWindow.AcceptHadler OnAccept = null, DialogWindow.DiscardHandler OnDiscard = null)
+    public bool Buy(int skillPoint, DialogWindow.AcceptHadler OnAccept = null, DialogWindow.DiscardHandler OnDiscard = null)
     {
         var coins = GetCoin(skillPoint);
 

@@ -17,12 +17,9 @@ public class CarDetecting : MonoBehaviour
 	void Update()
 	{
 		FindPickableObject();
-		// This only raises the flag when a car is within 3.5 units; nothing here lowers it.
+		// The car-enter button shows while a car is within 3.5 units.
 		Transform carTransform = StayCar.CompareDistanceToCar(m_transform.position, 3.5f);
-		if (carTransform)
-		{
-			GTAUIManager.inst.IsCarEnterBtnActive = true;
-		}
+		GTAUIManager.inst.IsCarEnterBtnActive = carTransform;
 	}
 
 	private void FindPickableObject()

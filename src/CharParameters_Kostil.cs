@@ -281,9 +281,7 @@ public class CharParameters_Kostil : MonoBehaviour {
         {
             tpc.staminaParam = max_stamina;
             tpc.strangthParam = max_strangth;
-            // Here the animation multiplier is set to max_speed itself, not the square-root curve
-            // the Max_speed setter uses.
-            tpc.m_AnimSpeedMultiplier = max_speed;
+            tpc.m_AnimSpeedMultiplier = 1 + Mathf.Sqrt((max_speed - 1) / 2);
         }
         if (clf)
         {
