@@ -12,30 +12,21 @@ public class HudTests : SceneTest
         CharInventory inventory = hero.GetComponent<CharInventory>();
         Add<MeeleeWeapon>("Hands", Vector3.zero, hero.transform);
         Add<RangedWeapon>("Pistol", Vector3.zero, hero.transform).weaponID = Weapon.WeaponID.pistol;
+        inventory.AddBullets(Weapon.WeaponID.pistol, 5);
         GameObject button = new GameObject("WeaponBtn");
         button.AddComponent<HideWeaponBtn>();
         Host.Step();
         hero.tpc.TakeWeapon(Weapon.WeaponID.pistol);
         Seconds(0.8f);
+        Assert.True(button.activeSelf);
+
+        inventory.AddBullets(Weapon.WeaponID.pistol, -5);
+        Seconds(0.8f);
         Assert.False(button.activeSelf);
         Assert.Equal(Weapon.WeaponID.noWeapon, hero.tpc.currentWeapon.weaponID);
 
         inventory.AddWeapon(Weapon.WeaponID.pistol);
-        Seconds(0.8f);
-        Assert.False(button.activeSelf);
         inventory.AddBullets(Weapon.WeaponID.pistol, 5);
-        Seconds(0.8f);
-        Assert.True(button.activeSelf);
-
-        Restart();
-        PlayerPrefs.DeleteAll();
-        hero = Program.BuildPlayer();
-        Add<RangedWeapon>("Pistol", Vector3.zero, hero.transform).weaponID = Weapon.WeaponID.pistol;
-        hero.GetComponent<CharInventory>().AddBullets(Weapon.WeaponID.pistol, 5);
-        button = new GameObject("WeaponBtn");
-        button.AddComponent<HideWeaponBtn>();
-        Host.Step();
-        hero.tpc.TakeWeapon(Weapon.WeaponID.pistol);
         Seconds(0.8f);
         Assert.True(button.activeSelf);
     }

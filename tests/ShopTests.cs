@@ -87,8 +87,8 @@ public class ShopTests : SceneTest
     public void AnAidKitRestoresHealthOnlyBelowTheMaximum()
     {
         Inventory.AidKit = 2;
-        UseAid aid = Inactive("Aid", typeof(Button), typeof(UseAid)).GetComponent<UseAid>();
-        aid.gameObject.SetActive(true);
+        UseAid aid = Add<UseAid>("Aid", Vector3.zero);
+        aid.gameObject.AddComponent<Button>();
         Host.Step();
         Click(aid);
         Assert.Equal(2, Inventory.AidKit);
@@ -101,8 +101,8 @@ public class ShopTests : SceneTest
     public void AnEnergyDrinkFillsStaminaOnlyBelowTheMaximum()
     {
         Inventory.EnergyDrink = 2;
-        UseEnergetic drink = Inactive("Drink", typeof(Button), typeof(UseEnergetic)).GetComponent<UseEnergetic>();
-        drink.gameObject.SetActive(true);
+        UseEnergetic drink = Add<UseEnergetic>("Drink", Vector3.zero);
+        drink.gameObject.AddComponent<Button>();
         Host.Step();
         Click(drink);
         Assert.Equal(2, Inventory.EnergyDrink);

@@ -42,6 +42,8 @@ public class UpgradePanelTests : SceneTest
     public void HealthIsBoughtThroughThePriceDialogThenCoolsDown()
     {
         Open(Health);
+        Assert.True(Plus(accept: false));
+        Assert.Equal((1000, 1, 1f, true), (hero.Money, hero.ExpirencePoints, hero.Max_health, Shown("ButtonPlus")));
         new GameObject("Hud").AddComponent<Canvas>().sortingOrder = 5;
         Click(row.transform.Find("ButtonPlus"));
         Assert.Equal("Upgrade for 306 gold?", Dialog().text.text);
@@ -73,15 +75,6 @@ public class UpgradePanelTests : SceneTest
         Open<ParamsEditStamina>((edit, count) => edit.count = count);
         Plus();
         Assert.Equal((1.1f, 1.1f, 1.1f, 0), (hero.Max_stamina, hero.tpc.staminaParam, hero.tpc.staminaMaxParam, hero.ExpirencePoints));
-    }
-
-    [Fact]
-    public void DiscardChangesNothing()
-    {
-        Open(Health);
-        Plus(accept: false);
-        Assert.Equal((1000, 1, 1f), (hero.Money, hero.ExpirencePoints, hero.Max_health));
-        Assert.True(Shown("ButtonPlus"));
     }
 
     [Theory]
