@@ -97,6 +97,7 @@ public class HudTests : SceneTest
         CameraFollowChar camera = Camera(out GameObject player);
         Seconds(10);
         Assert.True(Vector3.Distance(camera.transform.position, new Vector3(0.5f, 0.75f, -2)) < 0.05f);
+        Assert.Equal(360 - 4.09f, camera.transform.eulerAngles.y, 0);   // toward 5 units ahead of the body
         player.transform.eulerAngles = new Vector3(0, 90, 0);
         Seconds(10);
         Assert.True(Vector3.Distance(camera.transform.position, new Vector3(-2, 0.75f, -0.5f)) < 0.05f);
