@@ -31,7 +31,8 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         void Update()
         {
             if (staminaParam < staminaMaxParam) staminaParam = Mathf.Min(staminaParam + staminaRecovery * Time.deltaTime, staminaMaxParam);
-            if (GetComponent<Animator>()) GetComponent<Animator>().speed = m_AnimSpeedMultiplier;
+            Animator animator = GetComponent<Animator>();
+            if (animator) animator.speed = m_AnimSpeedMultiplier;
             // The strike lands after this frame's AI has aimed.
             if (_strike)
             {
