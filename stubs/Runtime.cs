@@ -58,11 +58,14 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
     }
 
-    /// <summary>Kept in PlayerPrefs.txt beside the program, so values outlive a restart.</summary>
+    /// <summary>Kept in PlayerPrefs.txt beside the program, so values outlive a restart; written by
+    /// Save and when the program ends, as Unity writes them when the application quits.</summary>
     public static class PlayerPrefs
     {
         static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
         static Dictionary<string, string> values;
+
+        static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += (sender, e) => Save(); }
 
         static Dictionary<string, string> Values
         {
