@@ -54,11 +54,12 @@ public class BuySkillPoint : MonoBehaviour
                 return;
             }
 
-            // The gold is removed before OnAccept, so if the timer later refuses the upgrade the
-            // gold has already been spent.
-            AchievementsManager.RemoveGold(coins);
+            // The gold is removed only when OnAccept has spent a point, so an upgrade that the
+            // timer refuses costs nothing.
+            int points = CharParameters_Kostil.inst.ExpirencePoints;
             //Вызов внешнего ивента в который включается +1 к навыку 
-            OnAccept.Invoke();
+            if (OnAccept != null) OnAccept.Invoke();
+            if (CharParameters_Kostil.inst.ExpirencePoints != points) AchievementsManager.RemoveGold(coins);
 
 
         }, OnDiscard);

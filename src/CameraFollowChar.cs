@@ -76,8 +76,7 @@ public class CameraFollowChar : MonoBehaviour
 				if (TargetImage.IsAimModeOn)
 				{
 					// Eases the distance a fraction of the gap each step: at fixedDeltaTime 0.02
-					// and distance 1, aiming gives 1 + (0.6 - 1) * 0.02 = 0.992. A second pull
-					// further down runs in the same step.
+					// and distance 1, aiming gives 1 + (0.6 - 1) * 0.02 = 0.992.
 					_distance += ((_minDistance - _distance) * Time.fixedDeltaTime);
 				}
 				else
@@ -105,7 +104,7 @@ public class CameraFollowChar : MonoBehaviour
 					float holdDist = ((_pickup.PickedObject.GetComponent<Rigidbody> ().mass * 2f) / 1650f + 3f) - 1f;
 					_distance += ((holdDist - _distance) * Time.fixedDeltaTime);
 				}
-				else
+				else if (!TargetImage.IsAimModeOn)
 				{
 					_distance += ((_maxDistance - _distance) * Time.fixedDeltaTime);
 				}

@@ -251,6 +251,7 @@ public class CharParameters_Kostil : MonoBehaviour {
         AddExp(0);
         //ПЕРСОНАЖУ ДАЕМ 2 ОЧКА ПРОКАЧКИ
         upgradePoints += 2;
+        onChangeExpirence.Invoke(upgradePoints);
         // Saves directly, since upgradePoints is changed through its field and not the
         // ExpirencePoints setter.
         SaveParams();
@@ -280,6 +281,7 @@ public class CharParameters_Kostil : MonoBehaviour {
         if (tpc)
         {
             tpc.staminaParam = max_stamina;
+            tpc.staminaMaxParam = max_stamina;
             tpc.strangthParam = max_strangth;
             tpc.m_AnimSpeedMultiplier = 1 + Mathf.Sqrt((max_speed - 1) / 2);
         }
@@ -294,4 +296,9 @@ public class CharParameters_Kostil : MonoBehaviour {
         //СОХРАНЕНИЕ ПАРАМЕТРОВ В ПАМЯТЬ
         InvokeRepeating("SaveParams", 10, 1);
 	}
+
+    void OnDestroy()
+    {
+        AchievementsManager.OnLevelUp -= AchievementsManager_OnLevelUp;
+    }
 }

@@ -14,7 +14,7 @@ public class ParamsEditHealth : MonoBehaviour
     void Start()
     {
         //Загружаем текущий параметр
-        _currentCount = (int)((CharParameters_Kostil.inst.Max_health - 1) / 0.1f);
+        _currentCount = Mathf.RoundToInt((CharParameters_Kostil.inst.Max_health - 1) / 0.1f);
         //Добавляем событие на нажатие
         GetComponent<Button>().onClick.AddListener(Click);
 
@@ -37,9 +37,9 @@ public class ParamsEditHealth : MonoBehaviour
 
                 transform.parent.GetComponent<BuySkillPoint>().Buy(_currentCount + 1, () =>
                     {
-                        // Runs only after the gold is paid; with no timer allowed, the points and
-                        // stat stay unchanged.
-                        if (transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount + 1))
+                        // Runs when the player accepts; with no point or timer allowed, the points,
+                        // stat and gold stay unchanged.
+                        if (CharParameters_Kostil.inst.ExpirencePoints > 0 && transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount + 1))
                         {
                             CharParameters_Kostil.inst.Max_health += (count / 10f);
                             CharParameters_Kostil.inst.ExpirencePoints -= count;
@@ -61,8 +61,8 @@ public class ParamsEditHealth : MonoBehaviour
         else if (count == -1)
         {
 
-            // Going down is allowed only while the current points are below exp_zapas.
-            if (TextCurExpPoints.exp_zapas - CharParameters_Kostil.inst.ExpirencePoints > 0) //Позиция нуля  
+            // Going down is allowed only above 1.0 and while the current points are below exp_zapas.
+            if (_currentCount > 0 && TextCurExpPoints.exp_zapas - CharParameters_Kostil.inst.ExpirencePoints > 0) //Позиция нуля  
             {
                 if (transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount - 1))
                 {
@@ -83,7 +83,7 @@ public class ParamsEditHealth : MonoBehaviour
     {
         _currentCount = 0;
         // Returns every step above 1.0 as points: 1.3 gives back 3 points.
-        int currentSkillPoint = (int)((CharParameters_Kostil.inst.Max_health - 1) / 0.1f);
+        int currentSkillPoint = Mathf.RoundToInt((CharParameters_Kostil.inst.Max_health - 1) / 0.1f);
 
         CharParameters_Kostil.inst.Max_health = 1;
         CharParameters_Kostil.inst.ExpirencePoints += currentSkillPoint;

@@ -14,9 +14,8 @@ public class ParamsEditSpeed : MonoBehaviour
     public int _count = 1;
     void Start()
     {
-        // Converts the stored value to steps: 1.5 becomes 5 steps, though float error can lower
-        // the result by one.
-        _currentCount = (int)((CharParameters_Kostil.inst.Max_speed - 1) / 0.1f);
+        // Converts the stored value to steps: 1.5 becomes 5 steps.
+        _currentCount = Mathf.RoundToInt((CharParameters_Kostil.inst.Max_speed - 1) / 0.1f);
         //Добавляем событие на нажатие
         GetComponent<Button>().onClick.AddListener(Click);
     }
@@ -40,9 +39,9 @@ public class ParamsEditSpeed : MonoBehaviour
                 transform.parent.GetComponent<BuySkillPoint>().Buy(_currentCount + 1, () =>
                 {
 
-                    // The timer check comes after payment; if it refuses, the gold is gone while
-                    // the speed stays the same.
-                    if (transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount + 1))
+                    // Runs when the player accepts; if no point is left or the timer refuses, the
+                    // speed and gold stay the same.
+                    if (CharParameters_Kostil.inst.ExpirencePoints > 0 && transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount + 1))
                     {
                         CharParameters_Kostil.inst.Max_speed += (_count / 10f);//Попытываем максимальную скорость
                         CharParameters_Kostil.inst.ExpirencePoints -= _count;//Тратим 1 очко прокачки
@@ -61,8 +60,8 @@ public class ParamsEditSpeed : MonoBehaviour
         else if (_count == -1)
         {
 
-            // Going down is allowed only while the current points are below exp_zapas.
-            if (TextCurExpPoints.exp_zapas - CharParameters_Kostil.inst.ExpirencePoints > 0) //Позиция нуля  
+            // Going down is allowed only above 1.0 and while the current points are below exp_zapas.
+            if (_currentCount > 0 && TextCurExpPoints.exp_zapas - CharParameters_Kostil.inst.ExpirencePoints > 0) //Позиция нуля  
             {
                 // Lowering a step also starts a cooldown, timed for the lower step number.
                 if (transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount - 1))
@@ -82,7 +81,7 @@ public class ParamsEditSpeed : MonoBehaviour
     {
         _currentCount = 0;
         // Returns every step above 1.0 as points: 1.3 gives back 3 points.
-        int currentSkillPoint = (int)((CharParameters_Kostil.inst.Max_speed - 1) / 0.1f);
+        int currentSkillPoint = Mathf.RoundToInt((CharParameters_Kostil.inst.Max_speed - 1) / 0.1f);
 
         // Through the setter this also resets the animation speed, raises the event and saves.
         CharParameters_Kostil.inst.Max_speed = 1;

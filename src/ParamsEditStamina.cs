@@ -14,7 +14,7 @@ public class ParamsEditStamina : MonoBehaviour
     void Start()
     {
         //Загружаем текущий параметр
-        _currentCount = (int)((CharParameters_Kostil.inst.Max_stamina - 1) / 0.1f);
+        _currentCount = Mathf.RoundToInt((CharParameters_Kostil.inst.Max_stamina - 1) / 0.1f);
         //Добавляем событие на нажатие
         GetComponent<Button>().onClick.AddListener(Click);
 
@@ -35,9 +35,9 @@ public class ParamsEditStamina : MonoBehaviour
                 transform.parent.GetComponent<BuySkillPoint>().Buy(_currentCount + 1, () =>
                 {
 
-                    // Runs only after gold is paid; on success, stamina rises by 0.1 and one point
+                    // Runs when the player accepts; on success, stamina rises by 0.1 and one point
                     // is spent.
-                    if (transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount + 1))
+                    if (CharParameters_Kostil.inst.ExpirencePoints > 0 && transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount + 1))
                     {
                         CharParameters_Kostil.inst.Max_stamina += (count / 10f);
                         CharParameters_Kostil.inst.ExpirencePoints -= count;
@@ -57,8 +57,8 @@ public class ParamsEditStamina : MonoBehaviour
         else if (count == -1)
         {
 
-            // Going down is allowed only while the current points are below exp_zapas.
-            if (TextCurExpPoints.exp_zapas - CharParameters_Kostil.inst.ExpirencePoints > 0) //Позиция нуля  
+            // Going down is allowed only above 1.0 and while the current points are below exp_zapas.
+            if (_currentCount > 0 && TextCurExpPoints.exp_zapas - CharParameters_Kostil.inst.ExpirencePoints > 0) //Позиция нуля  
             {
                 if (transform.parent.GetComponent<LimitSkillPointsOnTimer>().ActiveTimer(_currentCount - 1))
                 {
@@ -76,7 +76,7 @@ public class ParamsEditStamina : MonoBehaviour
     {
         _currentCount = 0;
         // Returns every step above 1.0 as points: 1.3 gives back 3 points.
-        int currentSkillPoint = (int)((CharParameters_Kostil.inst.Max_stamina - 1) / 0.1f);
+        int currentSkillPoint = Mathf.RoundToInt((CharParameters_Kostil.inst.Max_stamina - 1) / 0.1f);
 
         CharParameters_Kostil.inst.Max_stamina = 1;
         CharParameters_Kostil.inst.ExpirencePoints += currentSkillPoint;

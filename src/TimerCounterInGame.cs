@@ -16,6 +16,7 @@ public class TimerCounterInGame : MonoBehaviour
     private float _lastTime;
 
     //Событие обновления таймера, передает оставшееся время
+    [System.Serializable]
     public class EventUpdateTimer : UnityEvent<float> { }	
 
     void Update()

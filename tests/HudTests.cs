@@ -104,7 +104,7 @@ public class HudTests : SceneTest
 
         TargetImage.IsAimModeOn = true;
         Seconds(10);
-        Assert.InRange(camera.transform.position.x, -1.5f, -1);
+        Assert.InRange(camera.transform.position.x, -0.7f, -0.5f);
 
         TargetImage.IsAimModeOn = false;
         GameObject held = new GameObject("Crate");

@@ -113,7 +113,9 @@ public class UpgradePanelTests : SceneTest
     {
         Open(Health, 1, 9000, 9);
         hero.AddExp(17000);
+        Click(row.transform.Find("ButtonPlus"));
         Plus();
+        Click(Dialog().acceptButton);
         Assert.Equal(2f, hero.Max_health, 4);
         Assert.Equal(9000 - 4320, hero.Money);
         Assert.True(Shown("ButtonPlus"));
@@ -123,6 +125,10 @@ public class UpgradePanelTests : SceneTest
     public void MinusTakesBackOnlyPointsSpentSinceThePanelOpened()
     {
         Open(Health);
+        hero.ExpirencePoints = 0;
+        Click(row.transform.Find("ButtonMinus"));
+        Assert.Equal(1f, hero.Max_health);
+        hero.ExpirencePoints = 1;
         Plus();
         UnityEngine.Object.FindObjectsOfType<TimerCounterInGame>()[0].DeactiveTimer();
         Assert.True(Shown("ButtonMinus"));
@@ -140,12 +146,7 @@ public class UpgradePanelTests : SceneTest
     public void ResetReturnsEveryStepAsAPoint()
     {
         Open(Health, 0);
-        for (int i = 0; i < 3; i++)
-        {
-            hero.Max_health += 0.1f;
-            hero.Max_speed += 0.1f;
-            hero.Max_stamina += 0.1f;
-        }
+        hero.Max_health = hero.Max_speed = hero.Max_stamina = 1.3f;
         ParamsEditHealth.Reset();
         ParamsEditSpeed.Reset();
         ParamsEditStamina.Reset();
@@ -185,10 +186,13 @@ public class UpgradePanelTests : SceneTest
         Assert.Equal((3000, 6), (hero.Expirence, hero.ExpirencePoints));
         hero.Max_speed = 9;
         hero.Max_health = 0.5f;
+        hero.Max_stamina = 2;
+        CharParameters_Kostil old = hero;
 
         Restart();
         hero = Program.BuildPlayer();
-        Assert.Equal((6, 5f, 2f, 1f), (hero.ExpirencePoints, hero.Max_speed, hero.Max_strangth, hero.Max_health));
+        hero.AddExp(1000);
+        Assert.Equal((6, 8, 5f, 2f, 1f, 2f), (old.ExpirencePoints, hero.ExpirencePoints, hero.Max_speed, hero.Max_strangth, hero.Max_health, hero.tpc.staminaMaxParam));
         Assert.Equal(1 + Mathf.Sqrt(2), hero.tpc.m_AnimSpeedMultiplier, 5);
         Assert.Equal(100f, hero.clf.CurrentHealth);
     }

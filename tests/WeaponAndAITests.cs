@@ -123,6 +123,7 @@ public class WeaponAndAITests : SceneTest
     {
         GTAThirdPersonCharacter enemy = Gunman(10, Weapon.WeaponID.pistol);
         GTAThirdPersonCharacter target = Character("Target", new Vector3(0, 0, 5), false);
+        Object.Destroy(target.transform.Find("Spine").gameObject);
         Host.Step();
         AI(enemy).Attack(target.transform);
         Host.Step();

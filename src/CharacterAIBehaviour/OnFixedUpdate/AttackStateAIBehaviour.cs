@@ -202,7 +202,7 @@ namespace CharacterAIBehaviour.OnFixedUpdate
 		{
 			// Humanoids are aimed at the spine bone, and anything else at its own transform.
 			var animator = target.GetComponent<Animator>();
-			if (animator)
+			if (animator && animator.GetBoneTransform(HumanBodyBones.Spine))
 			{
 				return animator.GetBoneTransform(HumanBodyBones.Spine);
 			}
