@@ -72,8 +72,6 @@ public class BuySkillPoint : MonoBehaviour
     /// </summary>
     private int GetCoin(int x)
     {
-        float fx = x;
-
-        return (int)(_a * Mathf.Pow(fx, _q) + _b * fx + _c);
+        return (int)(_a * Mathf.Pow(x, _q) + _b * x + _c);
     }
 }

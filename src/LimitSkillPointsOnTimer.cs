@@ -158,9 +158,7 @@ public class LimitSkillPointsOnTimer : MonoBehaviour
 
     private int GetSeconds(int x)
     {
-        float fx = x;
-
         // With the defaults and _c = 0, point 5 waits 0.1*125 + 5*5 = 37 seconds.
-        return (int)(_a * Mathf.Pow(fx, _q) + _b * fx + _c);
+        return (int)(_a * Mathf.Pow(x, _q) + _b * x + _c);
     }
 }
