@@ -92,16 +92,16 @@ public class CameraFollowChar : MonoBehaviour
 				transform.LookAt (target.position + _rootTrans.transform.forward * 5f);
                 
 
-				CharPickingUpObject _pickup = null;
+				CharPickingUpObject pickup = null;
 				if (target.transform.root.GetComponent<UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonCharacter> ())
 				{
-					_pickup = target.transform.root.GetComponent<UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonCharacter> ().PickUpObjectController;
+					pickup = target.transform.root.GetComponent<UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonCharacter> ().PickUpObjectController;
 				}
-				if (_pickup != null && _pickup.PickedObject != null)
+				if (pickup != null && pickup.PickedObject != null)
 				{
 					// Heavier objects push the camera back: mass 825 gives 825 * 2 / 1650 + 3 - 1
 					// = 3 units.
-					float holdDist = ((_pickup.PickedObject.GetComponent<Rigidbody> ().mass * 2f) / 1650f + 3f) - 1f;
+					float holdDist = ((pickup.PickedObject.GetComponent<Rigidbody> ().mass * 2f) / 1650f + 3f) - 1f;
 					_distance += ((holdDist - _distance) * Time.fixedDeltaTime);
 				}
 				else if (!TargetImage.IsAimModeOn)
@@ -111,16 +111,16 @@ public class CameraFollowChar : MonoBehaviour
 			}
 			else
 			{
-				UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonUserControl[] contol = FindObjectsOfType<UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonUserControl> ();
-				foreach (UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonUserControl key in contol)
+				UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonUserControl[] controls = FindObjectsOfType<UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonUserControl> ();
+				foreach (UnityStandardAssets.Characters.ThirdPerson.GTAThirdPersonUserControl control in controls)
 				{
-					if (key != null && key.enabled)
+					if (control != null && control.enabled)
 					{
 						// Takes the second Rigidbody in the hierarchy, and only when there are at
 						// least two. Later enabled controls overwrite earlier ones.
-						if (key.transform.GetComponentsInChildren<Rigidbody> ().Length > 1)
+						if (control.transform.GetComponentsInChildren<Rigidbody> ().Length > 1)
 						{
-							target = key.transform.GetComponentsInChildren<Rigidbody> () [1];
+							target = control.transform.GetComponentsInChildren<Rigidbody> () [1];
 						}
 						if (target)
 						{

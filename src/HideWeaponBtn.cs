@@ -37,9 +37,9 @@ public class HideWeaponBtn : MonoBehaviour {
 	}
 
 	void FindPlayer() {
-		GameObject _character = GameObject.FindGameObjectWithTag("Player");
-		if(_character != null) {
-		    _characterInventory = _character.GetComponent<CharInventory>();
+		GameObject character = GameObject.FindGameObjectWithTag("Player");
+		if(character != null) {
+		    _characterInventory = character.GetComponent<CharInventory>();
 		}
 	}
 
@@ -47,10 +47,10 @@ public class HideWeaponBtn : MonoBehaviour {
 	/// Hiding the button, from Work or elsewhere, returns the player to bare hands.
 	/// </summary>
 	void OnDisable() {
-		GameObject _player = GameObject.FindWithTag("Player");
-		if(_player == null) return;
-		if(_player.GetComponent<GTAThirdPersonCharacter>() == null) return;
-	    _player.GetComponent<GTAThirdPersonCharacter>().TakeWeapon(Weapon.WeaponID.noWeapon);
+		GameObject player = GameObject.FindWithTag("Player");
+		if(player == null) return;
+		if(player.GetComponent<GTAThirdPersonCharacter>() == null) return;
+	    player.GetComponent<GTAThirdPersonCharacter>().TakeWeapon(Weapon.WeaponID.noWeapon);
 	}
 
 	bool CheckWeapon(){

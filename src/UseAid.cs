@@ -18,9 +18,9 @@ public class UseAid : MonoBehaviour
     }
     private void FindPlayer()
     {
-        GameObject temp = GameObject.FindGameObjectWithTag("Player");
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
         // Without a Player-tagged object, the earlier reference stays.
-        if (temp != null) _characterInventory = temp.GetComponent<CharInventory>();
+        if (player != null) _characterInventory = player.GetComponent<CharInventory>();
     }
 
     private void Click()

@@ -20,8 +20,8 @@ public class UseEnergetic : MonoBehaviour
     }
     private void FindPlayer()
     {
-        GameObject temp = GameObject.FindGameObjectWithTag("Player");
-        if (temp != null) _characterInventory = temp.GetComponent<CharInventory>();
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        if (player != null) _characterInventory = player.GetComponent<CharInventory>();
     }
 
     private void Click()

@@ -22,9 +22,9 @@ namespace CharacterAIBehaviour.Neutral
 
         protected Vector3 GetWayPointOnTerrain(Vector3 dir, float dist = 10)
         {
-            var ray = new Vector3(_transform.position.x, _transform.position.y + 1, _transform.position.z);
+            var origin = new Vector3(_transform.position.x, _transform.position.y + 1, _transform.position.z);
             // Vector3.zero means no target; any collider within dist blocks.
-            if (Physics.Raycast(ray, dir, dist))
+            if (Physics.Raycast(origin, dir, dist))
             {
                 return Vector3.zero;
             }
@@ -32,7 +32,7 @@ namespace CharacterAIBehaviour.Neutral
             RaycastHit hit;
             // Probes 2 units down from the lifted end point, so ground over about 1 unit below the
             // feet, or not under a root named Terrain, gives no target.
-            if (Physics.Raycast(ray + (dir * dist), Vector3.down, out hit, 2) && hit.collider.transform.root.name == "Terrain")
+            if (Physics.Raycast(origin + (dir * dist), Vector3.down, out hit, 2) && hit.collider.transform.root.name == "Terrain")
             {
                 return hit.point;
             }
