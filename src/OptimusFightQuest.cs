@@ -10,13 +10,13 @@ public class OptimusFightQuest : MonoBehaviour
 	List<EnemyItem> enemies = null;
 
 	[SerializeField] bool ifKillAllFinish = true;
-	float _intrv = 1;
+	float _interval = 1;
 	bool _waitMainCharacters = true;
 	List<Transform> _enems = null;
 	Transform _player = null;
-	BaseQuest _bq = null;
+	BaseQuest _quest = null;
 	bool _init = false;
-	float _tStamp = 0;
+	float _timeStamp = 0;
 	#endregion
 
 	#region MonoBehaviour Functions
@@ -59,7 +59,7 @@ public class OptimusFightQuest : MonoBehaviour
 	void Start ()
 	{
 		// The quest that is current at Start is the one completed later.
-		_bq = GTAQuestSystem.inst.CurrentQuest;
+		_quest = GTAQuestSystem.inst.CurrentQuest;
 		if (_player == null && GameObject.FindGameObjectWithTag ("Player") != null) {
 			_player = GameObject.FindGameObjectWithTag ("Player").transform;		
 		}
@@ -77,11 +77,11 @@ public class OptimusFightQuest : MonoBehaviour
 
 	void Update ()
 	{
-		// Runs the rest at most once per _intrv seconds (1 by default).
-		if (Time.time < _tStamp + _intrv) {
+		// Runs the rest at most once per _interval seconds (1 by default).
+		if (Time.time < _timeStamp + _interval) {
 			return;
 		}
-		_tStamp = Time.time;
+		_timeStamp = Time.time;
 		if (_player == null && GameObject.FindGameObjectWithTag ("Player") != null) {
 			_player = GameObject.FindGameObjectWithTag ("Player").transform;	
 			_init = false;
@@ -136,7 +136,7 @@ public class OptimusFightQuest : MonoBehaviour
 		}
 		// If enemies configures no count, this completes on the first tick after spawning.
 		if (_enems.Count <= 0) {
-			_bq.Completed (true);
+			_quest.Completed (true);
 			Destroy (gameObject);
 		}
 	}
@@ -166,11 +166,11 @@ public class OptimusFightQuest : MonoBehaviour
 	void SpawnBots ()
 	{		
 		_enems = new List<Transform> ();
-		int d = 0;
+		int spawned = 0;
 		foreach (var item in enemies) {
 			int count = item.count;
 			if (item.isRandom) {
-				for (int i = d; i < d + count; i++) {
+				for (int i = spawned; i < spawned + count; i++) {
 					// Each spawn lands within ±5 units on x and z, then follows to another point
 					// in that square.
 					Transform clone = (Transform)Instantiate (NpcAsset.Instance.GetRandomNpc (item.npcType), transform.position + (Vector3.forward * Random.Range (-5f, 5f)) + (Vector3.right * Random.Range (-5f, 5f)), default(Quaternion));
@@ -188,9 +188,9 @@ public class OptimusFightQuest : MonoBehaviour
 
 					_enems.Add (clone);
 				}
-				d += count;
+				spawned += count;
 			} else {
-				for (int i = d; i < d + count; i++) {
+				for (int i = spawned; i < spawned + count; i++) {
 					Transform clone = (Transform)Instantiate (NpcAsset.Instance.GetExactNpc (item.keyName), transform.position + (Vector3.forward * Random.Range (-5f, 5f)) + (Vector3.right * Random.Range (-5f, 5f)), default(Quaternion));
 					//arrow
 					clone.gameObject.AddComponent <TargetArrowNPC> ().type = JoinArrow.ColorArrow.RED;
@@ -205,7 +205,7 @@ public class OptimusFightQuest : MonoBehaviour
 
 					_enems.Add (clone);
 				}
-				d += count;
+				spawned += count;
 			}
 		}
 
