@@ -19,7 +19,7 @@ public class CharParameters_Kostil : MonoBehaviour {
 	/// The last_ fields hold the values last written to PlayerPrefs, letting SaveParams write only
 	/// what changed.
 	/// </summary>
-	int lastUpgragePoints;						//Последний повысившии чих
+	int lastUpgradePoints;						//Последний повысившии чих
 	float last_max_speed;                       //Последнее значение быстрого изменения
     float last_max_strangth;                    //Последний выше й сила
     float last_max_stamina;                     //Последнее значение прочности
@@ -208,9 +208,9 @@ public class CharParameters_Kostil : MonoBehaviour {
         // and flushed.
         bool modify = false;
 
-        if (upgradePoints != lastUpgragePoints)
+        if (upgradePoints != lastUpgradePoints)
         {
-            lastUpgragePoints = upgradePoints;
+            lastUpgradePoints = upgradePoints;
             PlayerPrefs.SetInt("expirencePoints" + charName, upgradePoints);//Сохранение
             modify = true;
         }

@@ -18,12 +18,12 @@ public class LimitSkillPointsOnTimer : MonoBehaviour
 
     private Text _textTime;
     //Статическая переменная для усатановки шаблона
-    private const string sTamplateTime = "{0:00} : {1:00}"; //00:00
+    private const string sTemplateTime = "{0:00} : {1:00}"; //00:00
 
     private bool _isWorkingTimer;
 
     //Для сохранениия состояния
-    private float _deleaySeconds;
+    private float _delaySeconds;
 
     void Awake()
     {
@@ -71,7 +71,7 @@ public class LimitSkillPointsOnTimer : MonoBehaviour
         if (_isWorkingTimer)
         {
             // The remaining time is cut down to whole seconds.
-            PlayerPrefs.SetInt(gameObject.name + "_timer", (int)_deleaySeconds);
+            PlayerPrefs.SetInt(gameObject.name + "_timer", (int)_delaySeconds);
             PlayerPrefs.Save();
         }
     }
@@ -87,17 +87,17 @@ public class LimitSkillPointsOnTimer : MonoBehaviour
     [SerializeField]
     private float _c;
 
-    private void UpdateTime(float deleaySeconds)
+    private void UpdateTime(float delaySeconds)
     {
-        _deleaySeconds = deleaySeconds; //Для сохранения состояния
+        _delaySeconds = delaySeconds; //Для сохранения состояния
 
         //Расчет минут
-        int minutes = (int)(deleaySeconds / 60);
+        int minutes = (int)(delaySeconds / 60);
         //Расчет секунд
-        int seconds = (int)deleaySeconds - (minutes * 60);
+        int seconds = (int)delaySeconds - (minutes * 60);
 
         // For 125 seconds this shows "02 : 05".
-        _textTime.text = string.Format(sTamplateTime, minutes, seconds);
+        _textTime.text = string.Format(sTemplateTime, minutes, seconds);
     }
 
     //Хотим по достижению максимального очка прокачки выдавать сообщение

@@ -6,7 +6,7 @@ namespace CharacterAIBehaviour.OnFixedUpdate
 {
 	public class AttackStateAIBehaviour : AIBehaviour
 	{
-		private const float _aimAccurancy = 2f;
+		private const float _aimAccuracy = 2f;
 		private Inventory _inventar;
 		private float _attackDelayTimeStamp;
 		private float _distanceToTarget;
@@ -141,8 +141,8 @@ namespace CharacterAIBehaviour.OnFixedUpdate
 						_characterController.Attake();
 						// Adds up to 2 units of random scatter on world X and Z.
 						_characterController.AimTargetPos = _targetForAttack.position +
-							(Vector3.right * UnityEngine.Random.Range(-_aimAccurancy, _aimAccurancy))
-							+ (Vector3.forward * UnityEngine.Random.Range(-_aimAccurancy, _aimAccurancy));
+							(Vector3.right * UnityEngine.Random.Range(-_aimAccuracy, _aimAccuracy))
+							+ (Vector3.forward * UnityEngine.Random.Range(-_aimAccuracy, _aimAccuracy));
 						_attackDelayTimeStamp = Time.time + 5f;//stop attake state for 5 sec
 					}
 					else
