@@ -13,7 +13,7 @@ public class TimerCounterInGame : MonoBehaviour
     public EventUpdateTimer onUpdateTimer;
 
     //Накопленное время для отсчета секунд
-    private float _lastTime;
+    private float _elapsedTime;
 
     //Событие обновления таймера, передает оставшееся время
     [System.Serializable]
@@ -22,13 +22,13 @@ public class TimerCounterInGame : MonoBehaviour
     void Update()
     {
         // Unscaled time lets the countdown keep running while the game is paused.
-        _lastTime += Time.unscaledDeltaTime;
+        _elapsedTime += Time.unscaledDeltaTime;
 
-        if (_lastTime >= 1)
+        if (_elapsedTime >= 1)
         {
             // The fraction over one second is dropped, so each tick can run slightly more than a
             // second.
-            _lastTime = 0;
+            _elapsedTime = 0;
 
             Counter--;
 
